@@ -1,0 +1,90 @@
+using LLCryptoLib.Crypto;
+
+namespace Paloma
+{
+	/// <summary>
+	/// Settings gathered by the first-run wizard. A new instance defaults to a string password and
+	/// Twofish; the password string and drive path stay null until set.
+	/// </summary>
+	public class WizardInfo
+	{
+		PasswordType pwdType;
+		string pwdString;
+		string pwdRemDrivePath;
+		SupportedStreamAlgorithms pwdAlgorithm;
+		
+		bool fillWithSampleData;
+		
+		public WizardInfo()
+		{
+			pwdType = PasswordType.STRING;
+			pwdAlgorithm = SupportedStreamAlgorithms.Twofish;
+		}
+
+		internal bool FillWithSampleData
+		{
+			get
+			{
+				return fillWithSampleData;
+			}
+			set
+			{
+				fillWithSampleData = value;
+			}
+		}
+
+		internal PasswordType PasswordType
+		{
+			get
+			{
+				return pwdType;
+			}
+			set
+			{
+				pwdType = value;
+			}
+		}
+
+		internal string PasswordString
+		{
+			get
+			{
+				return pwdString;
+			}
+			set
+			{
+				pwdString = value;
+			}
+		}
+
+		internal string PasswordRemovableDrivePath
+		{
+			get
+			{
+				return pwdRemDrivePath;
+			}
+			set
+			{
+				pwdRemDrivePath = value;
+			}
+		}
+
+		/// <summary>
+		/// The doubled letter in the name is part of the public surface, so renaming it changes
+		/// every caller.
+		/// </summary>
+		internal SupportedStreamAlgorithms PassworddAlgorithm
+		{
+			get
+			{
+				return pwdAlgorithm;
+			}
+			set
+			{
+				pwdAlgorithm = value;
+			}
+		}
+	
+	
+	}
+}
