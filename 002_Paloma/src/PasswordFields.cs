@@ -134,12 +134,16 @@ namespace Paloma
 			}
 			set
 			{
-				// Assigning null leaves the previous address in place rather than clearing it.
+				// Assigning null clears the address.
 				if(value != null)
 				{
 					// AbsoluteUri is stored, so the text read back may differ from what was typed,
 					// for example a trailing slash added to a bare host.
 					this._url = value.AbsoluteUri;
+				}
+				else
+				{
+					this._url = null;
 				}
 			}
 		}
