@@ -89,14 +89,15 @@ namespace Paloma
             if (foundNodes.Count > 0)
             {
                 ItemPassword tag;
-                string toCheck, toCheckEx;
-                string findUpper, exampleUpper;
 
                 foreach (TreeNode node in foundNodes)
                 {
-                    // Assumes every leaf carries an ItemPassword tag; an empty group is also a
-                    // leaf, and a null tag there would throw on the next member access.
+                    // An empty group is also a leaf; it has no ItemPassword tag and is skipped.
                     tag = node.Tag as ItemPassword;
+                    if (tag == null)
+                    {
+                        continue;
+                    }
 
                     switch (whatFind)
 	                {
@@ -129,41 +130,16 @@ namespace Paloma
                             {
                                 retval.Add(node);
                             }
-                            else if (tag.PasswordDetails.Url != null)
+                            else if (tag.PasswordDetails.Url != null &&
+                                     Contains(tag.PasswordDetails.Url.Host + tag.PasswordDetails.Url.AbsolutePath, example, ignoreCase))
                             {
-                                // Only the path part of the address is searched, so text that
-                                // appears only in the host name is not found.
-                                toCheck = tag.PasswordDetails.Url.AbsolutePath;
-                                toCheckEx = example;
-
-                                if (ignoreCase)
-                                {
-                                    // Both sides are upper-cased with the current culture so that
-                                    // Contains behaves as a case-insensitive substring test.
-                                    toCheck = toCheck.ToUpper();
-                                    toCheckEx = toCheckEx.ToUpper();
-                                }
-
-                                if (toCheck.Contains(toCheckEx))
-                                {
-                                    retval.Add(node);
-                                }
+                                // The host and the path of the address are searched.
+                                retval.Add(node);
                             }
-                            else if (tag.PasswordDetails.Note != null)
+                            else if (tag.PasswordDetails.Note != null &&
+                                     Contains(tag.PasswordDetails.Note, example, ignoreCase))
                             {
-                                findUpper = tag.PasswordDetails.Note;
-                                exampleUpper = example;
-
-                                if (ignoreCase)
-                                {
-                                    findUpper = findUpper.ToUpper();
-                                    exampleUpper = exampleUpper.ToUpper();
-                                }
-
-                                if (findUpper.Contains(exampleUpper))
-                                {
-                                    retval.Add(node);
-                                }
+                                retval.Add(node);
                             }
                         break;
 	                }
@@ -171,6 +147,21 @@ namespace Paloma
             }
 
             return retval;
+        }
+
+        /// <summary>
+        /// Tells whether text holds example.
+        /// </summary>
+        private static bool Contains(string text, string example, bool ignoreCase)
+        {
+            if (ignoreCase)
+            {
+                // Both sides are upper-cased with the current culture so that
+                // Contains behaves as a case-insensitive substring test.
+                text = text.ToUpper();
+                example = example.ToUpper();
+            }
+            return text.Contains(example);
         }
 
         /// <summary>
