@@ -315,6 +315,7 @@ namespace Paloma
 				if(uncrypted == null)
 				{
 					ok = false;
+					this._message = EncryptFiler.ErrorMessage;
 				}
 				else
 				{
@@ -351,6 +352,7 @@ namespace Paloma
 				if (crypted == null)
 				{
 					ok = false;
+					this._message = EncryptFiler.ErrorMessage;
 				}
 				else
 				{
@@ -849,20 +851,7 @@ namespace Paloma
 				List<PasswordFields> list = Passwords.ReadPasswordItems(SessXml);
 				foreach (PasswordFields pf in list)
 				{
-					ListViewItem lvi = new ListViewItem(pf.Id);
-					lvi.SubItems.Add(pf.Username);
-					if (mask) lvi.SubItems.Add("************"); else lvi.SubItems.Add(pf.Password);
-					lvi.SubItems.Add(pf.Date.ToShortDateString());
-					if(pf.Url != null)
-					{
-						lvi.SubItems.Add(pf.Url.AbsoluteUri);
-					}
-					else
-					{
-						lvi.SubItems.Add(string.Empty);
-					}
-					lvi.SubItems.Add(pf.Note);
-					lv.Items.Add(lvi);
+					lv.Items.Add(Passwords.ToListViewItem(pf, mask));
 				}
 			}
 			catch (System.Xml.XmlException)
@@ -884,6 +873,28 @@ namespace Paloma
 				lv.UseWaitCursor = false;
 			}
 			return ret;
+		}
+
+		/// <summary>
+		/// The list view's row for a password: name, username, password (masked when asked),
+		/// creation date, URL and note.
+		/// </summary>
+		internal static ListViewItem ToListViewItem(PasswordFields pf, bool mask)
+		{
+			ListViewItem lvi = new ListViewItem(pf.Id);
+			lvi.SubItems.Add(pf.Username);
+			if (mask) lvi.SubItems.Add("************"); else lvi.SubItems.Add(pf.Password);
+			lvi.SubItems.Add(pf.Date.ToShortDateString());
+			if(pf.Url != null)
+			{
+				lvi.SubItems.Add(pf.Url.AbsoluteUri);
+			}
+			else
+			{
+				lvi.SubItems.Add(string.Empty);
+			}
+			lvi.SubItems.Add(pf.Note);
+			return lvi;
 		}
 
 		/// <summary>
@@ -993,9 +1004,8 @@ namespace Paloma
 				PasswordFields pf = PasswordFields.FromXml(xmlNode);
 				// PasswordFields holds the order of the fields
 				treeNode.Text = pf.Id;
-				// An icon equal to IconPack.Reference.Count is still accepted here. Any larger
-				// value falls back to image 3.
-				if (pf.Icon <= IconPack.Reference.Count) 
+				// An icon past the last one in the pack falls back to image 3.
+				if (pf.Icon < IconPack.Reference.Count) 
 				{
 					treeNode.ImageIndex = pf.Icon;
 				}
