@@ -7,7 +7,6 @@ using System.Data;
 using System.IO;
 using Microsoft.Win32;
 
-using CommonTools;
 using Paloma.Properties;
 using LLCryptoLib.Crypto;
 
