@@ -30,6 +30,7 @@ namespace Paloma.Forms
 			this.components = new System.ComponentModel.Container();
 			this.menuStrip = new System.Windows.Forms.MenuStrip();
 			this.toolStrip = new System.Windows.Forms.ToolStrip();
+			this.findStrip = new System.Windows.Forms.ToolStrip();
 			this.splitContainer = new System.Windows.Forms.SplitContainer();
 			this.treeView = new System.Windows.Forms.TreeView();
 			this.listView = new System.Windows.Forms.ListView();
@@ -84,7 +85,6 @@ namespace Paloma.Forms
 			this.btnCopyUsername = new System.Windows.Forms.ToolStripButton();
 			this.btnCopyPassword = new System.Windows.Forms.ToolStripButton();
 			this.btnSave = new System.Windows.Forms.ToolStripButton();
-			this.toolStripSeparator5 = new System.Windows.Forms.ToolStripSeparator();
 			this.txtFind = new System.Windows.Forms.ToolStripTextBox();
 			this.cboFindWhat = new System.Windows.Forms.ToolStripComboBox();
 			this.btnIgnoreCase = new System.Windows.Forms.ToolStripButton();
@@ -98,6 +98,7 @@ namespace Paloma.Forms
 			this.colNote = new System.Windows.Forms.ColumnHeader();
 			this.menuStrip.SuspendLayout();
 			this.toolStrip.SuspendLayout();
+			this.findStrip.SuspendLayout();
 			this.splitContainer.Panel1.SuspendLayout();
 			this.splitContainer.Panel2.SuspendLayout();
 			this.splitContainer.SuspendLayout();
@@ -437,14 +438,18 @@ namespace Paloma.Forms
 				this.btnAddEntry,
 				this.btnCopyUsername,
 				this.btnCopyPassword,
-				this.btnSave,
-				this.toolStripSeparator5,
+				this.btnSave});
+			this.toolStrip.Name = "toolStrip";
+			// 
+			// findStrip
+			// 
+			this.findStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
 				this.txtFind,
 				this.cboFindWhat,
 				this.btnIgnoreCase,
 				this.btnFind,
 				this.btnClearFind});
-			this.toolStrip.Name = "toolStrip";
+			this.findStrip.Name = "findStrip";
 			// 
 			// treeView
 			// 
@@ -482,7 +487,7 @@ namespace Paloma.Forms
 			this.splitContainer.Name = "splitContainer";
 			this.splitContainer.Panel1.Controls.Add(this.treeView);
 			this.splitContainer.Panel2.Controls.Add(this.listView);
-			this.splitContainer.Size = new System.Drawing.Size(760, 406);
+			this.splitContainer.Size = new System.Drawing.Size(760, 381);
 			this.splitContainer.SplitterDistance = 220;
 			// 
 			// statusStrip
@@ -523,6 +528,7 @@ namespace Paloma.Forms
 			this.ClientSize = new System.Drawing.Size(760, 480);
 			this.Controls.Add(this.splitContainer);
 			this.Controls.Add(this.statusStrip);
+			this.Controls.Add(this.findStrip);
 			this.Controls.Add(this.toolStrip);
 			this.Controls.Add(this.menuStrip);
 			this.MainMenuStrip = this.menuStrip;
@@ -536,6 +542,8 @@ namespace Paloma.Forms
 			this.menuStrip.PerformLayout();
 			this.toolStrip.ResumeLayout(false);
 			this.toolStrip.PerformLayout();
+			this.findStrip.ResumeLayout(false);
+			this.findStrip.PerformLayout();
 			this.splitContainer.Panel1.ResumeLayout(false);
 			this.splitContainer.Panel2.ResumeLayout(false);
 			this.splitContainer.ResumeLayout(false);
@@ -549,6 +557,7 @@ namespace Paloma.Forms
 
 		private System.Windows.Forms.MenuStrip menuStrip;
 		private System.Windows.Forms.ToolStrip toolStrip;
+		private System.Windows.Forms.ToolStrip findStrip;
 		private System.Windows.Forms.SplitContainer splitContainer;
 		private System.Windows.Forms.TreeView treeView;
 		private System.Windows.Forms.ListView listView;
@@ -603,7 +612,6 @@ namespace Paloma.Forms
 		private System.Windows.Forms.ToolStripButton btnCopyUsername;
 		private System.Windows.Forms.ToolStripButton btnCopyPassword;
 		private System.Windows.Forms.ToolStripButton btnSave;
-		private System.Windows.Forms.ToolStripSeparator toolStripSeparator5;
 		private System.Windows.Forms.ToolStripTextBox txtFind;
 		private System.Windows.Forms.ToolStripComboBox cboFindWhat;
 		private System.Windows.Forms.ToolStripButton btnIgnoreCase;

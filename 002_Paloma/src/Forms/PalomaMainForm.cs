@@ -38,6 +38,8 @@ namespace Paloma.Forms
 			this.system.CurrentPasswords = new Passwords();
 			this.treeView.ImageList = IconPack.Reference.Images16;
 			this.listView.ListViewItemSorter = this.sorter;
+			// Mono sizes a tool strip text box to its text; the minimum keeps an empty one usable.
+			this.txtFind.TextBox.MinimumSize = new System.Drawing.Size(140, 0);
 			this.cboFindWhat.Items.AddRange(Enum.GetNames(typeof(FindWhat)));
 			this.cboFindWhat.SelectedIndex = (int)FindWhat.Anything;
 			this.notifyIcon.Icon = this.Icon;
