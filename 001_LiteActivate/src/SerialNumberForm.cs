@@ -39,13 +39,13 @@ namespace LiteActivate
 			this.btnCancel = new System.Windows.Forms.Button();
 			this.SuspendLayout();
 			this.lblName.Location = new System.Drawing.Point(12, 15);
-			this.lblName.Size = new System.Drawing.Size(90, 13);
+			this.lblName.Size = new System.Drawing.Size(90, 15);
 			this.lblName.Text = "Name:";
 			this.txtName.Location = new System.Drawing.Point(105, 12);
 			this.txtName.Name = "txtName";
 			this.txtName.Size = new System.Drawing.Size(220, 21);
 			this.lblSerial.Location = new System.Drawing.Point(12, 42);
-			this.lblSerial.Size = new System.Drawing.Size(90, 13);
+			this.lblSerial.Size = new System.Drawing.Size(90, 15);
 			this.lblSerial.Text = "Serial number:";
 			this.txtSerial.Location = new System.Drawing.Point(105, 39);
 			this.txtSerial.Name = "txtSerial";
@@ -68,7 +68,7 @@ namespace LiteActivate
 			this.MinimizeBox = false;
 			this.Name = "SerialNumberForm";
 			this.ShowInTaskbar = false;
-			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "Enter S/N";
 			this.ResumeLayout(false);
 		}
