@@ -19,19 +19,19 @@ namespace Tests
 				TreeNode cleared = TempDatabase.Entry("cleared", "u", "p", "http://old.example.com/", null);
 				((ItemPassword)cleared.Tag).PasswordDetails.Url = null;
 				tv.Nodes[0].Text = "Renamed";
-				tv.Nodes[0].Nodes.Add(TempDatabase.Group("Web",
-					TempDatabase.Entry("mail", "me", "s3cret", "http://mail.example.com/in", "my note", 5),
+				tv.Nodes[0].Nodes.Add(TempDatabase.Group("Web & <mail>",
+					TempDatabase.Entry("mail", "me", "s3<c>&\"t", "http://mail.example.com/in", "my note", 5),
 					TempDatabase.Group("empty"), cleared));
 				Assert.True(db.Save(tv));
 
 				TreeView tv2 = new TreeView();
 				Assert.True(new Passwords().Load(tv2, TempDatabase.PASSWORD));
 				TreeNode web = tv2.Nodes[0].Nodes[0];
-				Assert.Equal("Renamed", tv2.Nodes[0].Text);
+				Assert.Equal(new[] { "Renamed", "Web & <mail>" }, new[] { tv2.Nodes[0].Text, web.Text });
 				Assert.Equal(new[] { "mail", "empty", "cleared" }, web.Nodes.Cast<TreeNode>().Select(n => n.Text));
 				Assert.Null(web.Nodes[1].Tag);
 				PasswordFields pf = ((ItemPassword)web.Nodes[0].Tag).PasswordDetails;
-				Assert.Equal(new object[] { "mail", "me", "s3cret", "http://mail.example.com/in", "my note", 5, DateTime.Today },
+				Assert.Equal(new object[] { "mail", "me", "s3<c>&\"t", "http://mail.example.com/in", "my note", 5, DateTime.Today },
 					new object[] { pf.Id, pf.Username, pf.Password, pf.Url.AbsoluteUri, pf.Note, pf.Icon, pf.Date });
 				Assert.Equal(5, web.Nodes[0].ImageIndex);
 				Assert.Null(((ItemPassword)web.Nodes[2].Tag).PasswordDetails.Url);

@@ -280,21 +280,21 @@ namespace Paloma
 			// The name, username, word and created attributes must exist; a missing one makes the
 			// indexer return null and this line throws NullReferenceException. Url, note and icon
 			// are optional.
-			string tId			= xmlNode.Attributes["name"].InnerXml;
-			string tUsername	= xmlNode.Attributes["username"].InnerXml;
-			string tPassword	= xmlNode.Attributes["word"].InnerXml;
-			string tDate		= xmlNode.Attributes["created"].InnerXml;
+			string tId			= xmlNode.Attributes["name"].Value;
+			string tUsername	= xmlNode.Attributes["username"].Value;
+			string tPassword	= xmlNode.Attributes["word"].Value;
+			string tDate		= xmlNode.Attributes["created"].Value;
 
 			string tUrl			= null;
 			if(xmlNode.Attributes["url"] != null)
 			{
-				tUrl			= xmlNode.Attributes["url"].InnerXml;
+				tUrl			= xmlNode.Attributes["url"].Value;
 			}
 
 			string tNote		= null;
 			if(xmlNode.Attributes["note"] != null)
 			{
-				tNote			= xmlNode.Attributes["note"].InnerXml;
+				tNote			= xmlNode.Attributes["note"].Value;
 			}		
 			
 			int iconId			= -1;
@@ -304,7 +304,7 @@ namespace Paloma
 				{
 					// Only FormatException is caught; an icon value too large for int raises
 					// OverflowException out of this method.
-					iconId		= int.Parse(xmlNode.Attributes["icon"].InnerXml);
+					iconId		= int.Parse(xmlNode.Attributes["icon"].Value);
 				}
 				catch(FormatException)
 				{

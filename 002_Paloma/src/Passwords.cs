@@ -984,7 +984,7 @@ namespace Paloma
 				for (int y = 0; y <= cnl.Count - 1; y++)
 				{
 					xn = xmlNode.ChildNodes[y];
-					string name = xn.Attributes[0].InnerXml;
+					string name = xn.Attributes[0].Value;
 					TreeNode child = new TreeNode(name);
 					child.Name = name;
 					child.ImageIndex = 1;
@@ -1027,12 +1027,12 @@ namespace Paloma
 					xn = xmlNode.ChildNodes[y];
 					if (treeNode.Text == "Paloma")
 					{
-						treeNode.Text = xn.Attributes[0].InnerXml;
+						treeNode.Text = xn.Attributes[0].Value;
 						tn = treeNode;
 					}
 					else
 					{
-						TreeNode child = new TreeNode(xn.Attributes[0].InnerXml);
+						TreeNode child = new TreeNode(xn.Attributes[0].Value);
 						child.ImageIndex = 1;
 						child.SelectedImageIndex = 1;
 						treeNode.Nodes.Add(child);
