@@ -68,7 +68,6 @@ namespace Paloma.Forms
 			if (error != null)
 			{
 				MessageBox.Show(this, error, "Paloma", MessageBoxButtons.OK, MessageBoxIcon.Error);
-				this.DialogResult = DialogResult.None;
 				return;
 			}
 			this.fields.Id = this.txtName.Text.Trim();
@@ -78,6 +77,7 @@ namespace Paloma.Forms
 			this.fields.Note = this.txtNote.Text;
 			if (this.lstIcons.SelectedIndices.Count > 0)
 				this.fields.Icon = IconPack.ICON_DOCUMENT + this.lstIcons.SelectedIndices[0];
+			this.DialogResult = DialogResult.OK;
 		}
 
 		private void InitializeComponent()
@@ -137,7 +137,6 @@ namespace Paloma.Forms
 			this.lstIcons.MultiSelect = false;
 			this.lstIcons.Name = "lstIcons";
 			this.lstIcons.Size = new System.Drawing.Size(300, 90);
-			this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.btnOk.Location = new System.Drawing.Point(239, 290);
 			this.btnOk.Size = new System.Drawing.Size(75, 23);
 			this.btnOk.Text = "OK";

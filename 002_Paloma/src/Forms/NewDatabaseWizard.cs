@@ -77,7 +77,10 @@ namespace Paloma.Forms
 			if (error != null)
 			{
 				MessageBox.Show(this, error, "Paloma", MessageBoxButtons.OK, MessageBoxIcon.Error);
-				this.DialogResult = DialogResult.None;
+			}
+			else
+			{
+				this.DialogResult = DialogResult.OK;
 			}
 		}
 
@@ -131,7 +134,6 @@ namespace Paloma.Forms
 			this.chkSampleData.Name = "chkSampleData";
 			this.chkSampleData.Size = new System.Drawing.Size(340, 18);
 			this.chkSampleData.Text = "Fill with sample data";
-			this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.btnOk.Location = new System.Drawing.Point(196, 206);
 			this.btnOk.Size = new System.Drawing.Size(75, 23);
 			this.btnOk.Text = "OK";

@@ -214,7 +214,7 @@ namespace Paloma.Forms
 			// 
 			this.mnuCopyPassword.Name = "mnuCopyPassword";
 			this.mnuCopyPassword.Text = "Copy &password";
-			this.mnuCopyPassword.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.C)));
+			this.mnuCopyPassword.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Shift | System.Windows.Forms.Keys.C)));
 			this.mnuCopyPassword.Click += new System.EventHandler(this.mnuCopyPassword_Click);
 			// 
 			// mnuEdit

@@ -35,7 +35,10 @@ namespace Paloma.Forms
 			if (error != null)
 			{
 				MessageBox.Show(this, error, "Paloma", MessageBoxButtons.OK, MessageBoxIcon.Error);
-				this.DialogResult = DialogResult.None;
+			}
+			else
+			{
+				this.DialogResult = DialogResult.OK;
 			}
 		}
 
@@ -61,7 +64,6 @@ namespace Paloma.Forms
 			this.txtConfirm.Name = "txtConfirm";
 			this.txtConfirm.Size = new System.Drawing.Size(300, 21);
 			this.txtConfirm.UseSystemPasswordChar = true;
-			this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.btnOk.Location = new System.Drawing.Point(156, 108);
 			this.btnOk.Size = new System.Drawing.Size(75, 23);
 			this.btnOk.Text = "OK";
