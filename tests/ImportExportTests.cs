@@ -20,7 +20,7 @@ namespace Tests
 			Passwords db = temp.Create(tv);
 			tv.Nodes[0].Nodes.Add(TempDatabase.Group("Web",
 				TempDatabase.Entry("mail", "me", "s3cret", "http://mail.example.com/", "a note"),
-				TempDatabase.Entry("bank", "customer", "1234", null, null)));
+				TempDatabase.Entry("bank", "customer", "12&<34", null, null)));
 			Assert.True(db.Save(tv));
 			XmlDocument doc = new XmlDocument();
 			doc.LoadXml(EncryptFiler.LoadFromCrypto(Passwords.DatabaseFile.FullName, TempDatabase.PASSWORD));
@@ -44,7 +44,7 @@ namespace Tests
 					.Select(pf => new object[] { pf.Id, pf.Username, pf.Password, pf.Url == null ? null : pf.Url.AbsoluteUri, pf.Note, pf.Date });
 				Assert.Equal(new[] {
 					new object[] { "mail", "me", "s3cret", "http://mail.example.com/", "a note", DateTime.Today },
-					new object[] { "bank", "customer", "1234", null, string.Empty, DateTime.Today } }, back);
+					new object[] { "bank", "customer", "12&<34", null, string.Empty, DateTime.Today } }, back);
 			}
 		}
 
@@ -83,7 +83,7 @@ namespace Tests
 					.Select(r => string.Join("|", r.SelectNodes("ss:Cell/ss:Data", ns).Cast<XmlNode>().Select(d => d.InnerText)));
 				Assert.Equal(new[] {
 					"mail|me|s3cret|" + DateTime.Today.ToShortDateString() + "|http://mail.example.com/|a note",
-					"bank|customer|1234|" + DateTime.Today.ToShortDateString() + "||" }, rows);
+					"bank|customer|12&<34|" + DateTime.Today.ToShortDateString() + "||" }, rows);
 				Assert.Equal("7", sheet.SelectSingleNode("//ss:Table/@ss:ExpandedRowCount", ns).Value);
 			}
 		}

@@ -635,15 +635,15 @@ namespace Paloma
 				xl.Append(@"<Row>
 ");
 				xl.Append(@"<Cell><Data ss:Type=""String"">");
-				xl.Append(pf.Id);
+				xl.Append(SecurityElement.Escape(pf.Id));
 				xl.Append(@"</Data></Cell>
 ");
 				xl.Append(@"<Cell><Data ss:Type=""String"">");
-				xl.Append(pf.Username);
+				xl.Append(SecurityElement.Escape(pf.Username));
 				xl.Append(@"</Data></Cell>
 ");
 				xl.Append(@"<Cell><Data ss:Type=""String"">");
-				xl.Append(pf.Password);
+				xl.Append(SecurityElement.Escape(pf.Password));
 				xl.Append(@"</Data></Cell>
 ");
 				xl.Append(@"<Cell><Data ss:Type=""String"">");
@@ -651,11 +651,11 @@ namespace Paloma
 				xl.Append(@"</Data></Cell>
 ");
 				xl.Append(@"<Cell><Data ss:Type=""String"">");
-				xl.Append(pf.Url);
+				xl.Append(SecurityElement.Escape(pf.Url == null ? null : pf.Url.ToString()));
 				xl.Append(@"</Data></Cell>
 ");
 				xl.Append(@"<Cell><Data ss:Type=""String"">");
-				xl.Append(pf.Note);
+				xl.Append(SecurityElement.Escape(pf.Note));
 				xl.Append(@"</Data></Cell>
 ");
 				xl.Append(@"</Row>
