@@ -65,19 +65,17 @@ namespace Paloma.Forms
 				error = "The name cannot be empty.";
 			else if (this.txtUrl.Text.Length > 0 && !Uri.TryCreate(this.txtUrl.Text, UriKind.Absolute, out url))
 				error = "The URL is not valid: write it whole, as http://www.example.com/.";
-			if (error != null)
+			if (error == null)
 			{
-				MessageBox.Show(this, error, "Paloma", MessageBoxButtons.OK, MessageBoxIcon.Error);
-				return;
+				this.fields.Id = this.txtName.Text.Trim();
+				this.fields.Username = this.txtUsername.Text;
+				this.fields.Password = this.txtPassword.Text;
+				this.fields.Url = url;
+				this.fields.Note = this.txtNote.Text;
+				if (this.lstIcons.SelectedIndices.Count > 0)
+					this.fields.Icon = IconPack.ICON_DOCUMENT + this.lstIcons.SelectedIndices[0];
 			}
-			this.fields.Id = this.txtName.Text.Trim();
-			this.fields.Username = this.txtUsername.Text;
-			this.fields.Password = this.txtPassword.Text;
-			this.fields.Url = url;
-			this.fields.Note = this.txtNote.Text;
-			if (this.lstIcons.SelectedIndices.Count > 0)
-				this.fields.Icon = IconPack.ICON_DOCUMENT + this.lstIcons.SelectedIndices[0];
-			this.DialogResult = DialogResult.OK;
+			NewDatabaseWizard.AcceptOrRefuse(this, error);
 		}
 
 		private void InitializeComponent()

@@ -57,6 +57,19 @@ namespace Paloma.Forms
 			return null;
 		}
 
+		/// <summary>
+		/// Closes the dialog with OK when there is no error, else shows it and keeps the dialog
+		/// open. The OK buttons carry no DialogResult: on Mono it closes the dialog even when the
+		/// Click handler sets None.
+		/// </summary>
+		internal static void AcceptOrRefuse(Form dialog, string error)
+		{
+			if (error == null)
+				dialog.DialogResult = DialogResult.OK;
+			else
+				MessageBox.Show(dialog, error, "Paloma", MessageBoxButtons.OK, MessageBoxIcon.Error);
+		}
+
 		private void btnBrowse_Click(object sender, EventArgs e)
 		{
 			this.folderBrowserDialog.Description = "Select a folder on the removable drive for " + Config.PASSWORD_FILENAME + ":";
@@ -74,14 +87,7 @@ namespace Paloma.Forms
 				error = Directory.Exists(this.txtFolder.Text) ? null : "Choose an existing folder for the key file.";
 			else
 				error = CheckPasswords(this.txtPassword.Text, this.txtConfirm.Text);
-			if (error != null)
-			{
-				MessageBox.Show(this, error, "Paloma", MessageBoxButtons.OK, MessageBoxIcon.Error);
-			}
-			else
-			{
-				this.DialogResult = DialogResult.OK;
-			}
+			AcceptOrRefuse(this, error);
 		}
 
 		private void InitializeComponent()

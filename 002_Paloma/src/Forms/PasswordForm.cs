@@ -30,16 +30,8 @@ namespace Paloma.Forms
 
 		private void btnOk_Click(object sender, EventArgs e)
 		{
-			string error = NewDatabaseWizard.CheckPasswords(this.txtPassword.Text,
-				this.txtConfirm.Visible ? this.txtConfirm.Text : this.txtPassword.Text);
-			if (error != null)
-			{
-				MessageBox.Show(this, error, "Paloma", MessageBoxButtons.OK, MessageBoxIcon.Error);
-			}
-			else
-			{
-				this.DialogResult = DialogResult.OK;
-			}
+			NewDatabaseWizard.AcceptOrRefuse(this, NewDatabaseWizard.CheckPasswords(this.txtPassword.Text,
+				this.txtConfirm.Visible ? this.txtConfirm.Text : this.txtPassword.Text));
 		}
 
 		private void InitializeComponent()
