@@ -47,6 +47,17 @@ namespace Tests
 		}
 	}
 
+	static class FormControls
+	{
+		/// <summary>
+		/// A form's control by its designer name, as a user reaches it.
+		/// </summary>
+		public static T Named<T>(Form form, string name) where T : Control
+		{
+			return (T)form.Controls.Find(name, true)[0];
+		}
+	}
+
 	/// <summary>
 	/// Points Paloma's database folder at a new temporary folder for one test.
 	/// </summary>

@@ -27,11 +27,6 @@ namespace Tests
 			return doc;
 		}
 
-		static T Control<T>(Form form, string name) where T : Control
-		{
-			return (T)form.Controls.Find(name, true)[0];
-		}
-
 		[Fact]
 		public void ExportedCsvImportsBackWithTheDefaultChoices()
 		{
@@ -56,12 +51,12 @@ namespace Tests
 			{
 				string csv = Path.Combine(temp.Dir, "import.txt");
 				File.WriteAllLines(csv, new[] { "user,name,password", "# a comment", "bob,Bank,pw1", "eve,Mail,pw2,extra" });
-				Control<ComboBox>(form, "cboColumn1").SelectedItem = "Username";
-				Control<ComboBox>(form, "cboColumn2").SelectedItem = "Item Name";
+				FormControls.Named<ComboBox>(form, "cboColumn1").SelectedItem = "Username";
+				FormControls.Named<ComboBox>(form, "cboColumn2").SelectedItem = "Item Name";
 				foreach (string name in new[] { "cboColumn4", "cboColumn5", "cboColumn6" })
-					Control<ComboBox>(form, name).SelectedItem = "-- None --";
-				Control<RadioButton>(form, "radComma").Checked = true;
-				Control<CheckBox>(form, "chkDiscard").Checked = true;
+					FormControls.Named<ComboBox>(form, name).SelectedItem = "-- None --";
+				FormControls.Named<RadioButton>(form, "radComma").Checked = true;
+				FormControls.Named<CheckBox>(form, "chkDiscard").Checked = true;
 
 				var back = Passwords.ReadPasswordsFromCSV(csv, form.GetOrder(), form.GetSeparators(), form.DiscardFirst)
 					.Select(pf => pf.Id + "/" + pf.Username + "/" + pf.Password + "/" + pf.Note);

@@ -26,11 +26,6 @@ namespace Tests
 			return new Options(main);
 		}
 
-		static T Control<T>(Form form, string name) where T : Control
-		{
-			return (T)form.Controls.Find(name, true)[0];
-		}
-
 		[Fact]
 		public void EverySettingSurvivesSyncAndInit()
 		{
@@ -56,9 +51,9 @@ namespace Tests
 							s.ClipboardSecs, s.ShowBetaWarning, s.UseRemDrive, s.UseSystemLayout, s.Autorun });
 					using (Options options = OpenOptions())
 					{
-						Assert.Equal("Rijndael", Control<ComboBox>(options, "cboEncryption").SelectedItem.ToString());
-						Assert.Equal("25", Control<TextBox>(options, "txtClipboardSecs").Text);
-						Assert.False(Control<CheckBox>(options, "chkPasswordsMasked").Checked);
+						Assert.Equal("Rijndael", FormControls.Named<ComboBox>(options, "cboEncryption").SelectedItem.ToString());
+						Assert.Equal("25", FormControls.Named<TextBox>(options, "txtClipboardSecs").Text);
+						Assert.False(FormControls.Named<CheckBox>(options, "chkPasswordsMasked").Checked);
 					}
 				}
 				finally
@@ -79,7 +74,7 @@ namespace Tests
 				Directory.CreateDirectory(moved);
 				using (Options options = OpenOptions())
 				{
-					Control<TextBox>(options, "txtDatabase").Text = moved;
+					FormControls.Named<TextBox>(options, "txtDatabase").Text = moved;
 					options.SyncOptions();
 					MethodInfo move = typeof(Options).GetMethod("MovePasswordsFile", BindingFlags.NonPublic | BindingFlags.Static);
 					Assert.True((bool)move.Invoke(null, new object[] { temp.Dir }));
