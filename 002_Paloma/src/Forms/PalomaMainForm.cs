@@ -215,6 +215,8 @@ namespace Paloma.Forms
 			}
 			this.Db.DeleteDB();
 			this.system.CurrentPasswords = new Passwords();
+			this.Db.FavoritePasswords.Passwords.Clear();
+			this.treeView.SelectedNode = null;
 			this.treeView.Nodes.Clear();
 			string xml = Path.Combine(Passwords.DatabasePath, Path.GetFileNameWithoutExtension(Settings.Default.DatabaseName) + ".xml");
 			if (!Passwords.SaveNewXmlDB(xml) || !this.Db.EncryptDB(xml, password, StreamAlgorithmFactory.Create(info.PassworddAlgorithm))
@@ -305,6 +307,7 @@ namespace Paloma.Forms
 			if (this.ConfirmSave())
 			{
 				this.Db.Close();
+				this.treeView.SelectedNode = null;
 				this.treeView.Nodes.Clear();
 				this.RefreshList();
 			}
@@ -355,6 +358,8 @@ namespace Paloma.Forms
 				if (this.Db.Save(this.treeView, password, Passwords.Encryption))
 				{
 					this.Db.Password = password;
+					Settings.Default.UseRemDrive = false;
+					Settings.Default.Save();
 					this.Opened();
 				}
 				else
