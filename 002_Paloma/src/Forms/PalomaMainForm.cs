@@ -60,9 +60,22 @@ namespace Paloma.Forms
 			get { return this.Db.Password != null && this.treeView.Nodes.Count > 0; }
 		}
 
+		/// <summary>
+		/// The selected node while it is still in the tree: under Mono, clearing the tree (Lock,
+		/// a new database, Unlock and Revert loading it again) leaves the removed node selected.
+		/// </summary>
+		private TreeNode SelectedNode
+		{
+			get
+			{
+				TreeNode node = this.treeView.SelectedNode;
+				return node != null && node.TreeView != null ? node : null;
+			}
+		}
+
 		private ItemPassword SelectedItem
 		{
-			get { return this.treeView.SelectedNode == null ? null : this.treeView.SelectedNode.Tag as ItemPassword; }
+			get { return this.SelectedNode == null ? null : this.SelectedNode.Tag as ItemPassword; }
 		}
 
 		/// <summary>
@@ -72,7 +85,7 @@ namespace Paloma.Forms
 		{
 			get
 			{
-				TreeNode node = this.treeView.SelectedNode ?? this.treeView.Nodes[0];
+				TreeNode node = this.SelectedNode ?? this.treeView.Nodes[0];
 				return node.Tag is ItemPassword ? node.Parent : node;
 			}
 		}
@@ -216,7 +229,6 @@ namespace Paloma.Forms
 			this.Db.DeleteDB();
 			this.system.CurrentPasswords = new Passwords();
 			this.Db.FavoritePasswords.Passwords.Clear();
-			this.treeView.SelectedNode = null;
 			this.treeView.Nodes.Clear();
 			string xml = Path.Combine(Passwords.DatabasePath, Path.GetFileNameWithoutExtension(Settings.Default.DatabaseName) + ".xml");
 			if (!Passwords.SaveNewXmlDB(xml) || !this.Db.EncryptDB(xml, password, StreamAlgorithmFactory.Create(info.PassworddAlgorithm))
@@ -307,7 +319,6 @@ namespace Paloma.Forms
 			if (this.ConfirmSave())
 			{
 				this.Db.Close();
-				this.treeView.SelectedNode = null;
 				this.treeView.Nodes.Clear();
 				this.RefreshList();
 			}
@@ -490,7 +501,7 @@ namespace Paloma.Forms
 
 		private void mnuDelete_Click(object sender, EventArgs e)
 		{
-			TreeNode node = this.treeView.SelectedNode;
+			TreeNode node = this.SelectedNode;
 			if (node != null && node.Parent != null && MessageBox.Show(this, "Delete \"" + node.Text + "\"?", "Paloma",
 				MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 			{
