@@ -38,6 +38,8 @@ namespace Tests
 		[Fact]
 		public void FavoritesSurviveARestart()
 		{
+			GC.Collect();
+			GC.WaitForPendingFinalizers();
 			string file = Path.Combine(Application.UserAppDataPath, "Favorites.bin");
 			byte[] before = File.Exists(file) ? File.ReadAllBytes(file) : null;
 			try
