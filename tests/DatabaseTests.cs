@@ -41,6 +41,9 @@ namespace Tests
 				{
 					Settings.Default.MaskPasswords = mask;
 				}
+				// The plain file can't be written: the save fails.
+				Directory.CreateDirectory(Path.Combine(temp.Dir, "Passwords.xml"));
+				Assert.False(db.Save(tv));
 			}
 		}
 
@@ -57,6 +60,12 @@ namespace Tests
 				Assert.Contains("decrypt", other.Message);
 				Assert.Null(other.Password);
 				Assert.Equal("kept", tv.Nodes[0].Nodes[0].Text);
+				// A file that decrypts to a broken document keeps no password either.
+				string xml = Path.Combine(temp.Dir, "Passwords.xml");
+				File.WriteAllText(xml, "<?xml version=\"1.0\"?><paloma>");
+				Assert.True(EncryptFiler.SaveToCrypto(xml, TempDatabase.PASSWORD));
+				Assert.False(other.Load(tv, TempDatabase.PASSWORD));
+				Assert.Null(other.Password);
 			}
 		}
 

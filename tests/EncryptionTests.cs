@@ -26,6 +26,10 @@ namespace Tests
 				EncryptFiler.ErrorMessage = string.Empty;
 				Assert.Null(EncryptFiler.LoadFromCrypto(encrypted, "wrong"));
 				Assert.Contains("decrypt", EncryptFiler.ErrorMessage);
+				// A file without the algorithm's name is read with the configured one.
+				string bare = new MetaBinary(encrypted).RestoreOriginal(temp.Dir, "neb");
+				Assert.Equal(text.TrimStart('\uFEFF'), EncryptFiler.LoadFromCrypto(bare, "right"));
+				File.Delete(bare);
 				Assert.Single(Directory.GetFiles(temp.Dir));
 			}
 		}

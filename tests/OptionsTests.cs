@@ -93,7 +93,7 @@ namespace Tests
 			{
 				Options.SetAutorun(true);
 				using (RegistryKey k = Registry.CurrentUser.OpenSubKey(RUN))
-					Assert.Equal(Application.ExecutablePath + " quiet", k.GetValue("Paloma"));
+					Assert.Equal("\"" + Application.ExecutablePath + "\" quiet", k.GetValue("Paloma"));
 				Options.SetAutorun(false);
 				using (RegistryKey k = Registry.CurrentUser.OpenSubKey(RUN))
 					Assert.Null(k.GetValue("Paloma"));

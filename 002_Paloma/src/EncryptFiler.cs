@@ -36,14 +36,13 @@ namespace Paloma
 			// Check to see what is the proper encryption method / copy the original cryptod file
 			MetaBinary mb = new MetaBinary(pathToCryptoFile);
 			string metadata = mb.Metadata;
-			string copiedCryptoFile = null;
+			// The payload, without the metadata when there is any, is copied out to a ".bin" file
+			// in the same directory; that copy is what gets decrypted and then deleted.
+			string copiedCryptoFile = mb.RestoreOriginal(Path.GetDirectoryName(pathToCryptoFile), "bin");
 
 			if (metadata != null)
 			{
 				algorithm = GetEncryptionAlgo(metadata);
-				// Only when metadata exists is the payload copied out to a ".bin" file in the same
-				// directory; that copy is what gets decrypted and then deleted.
-				copiedCryptoFile = mb.RestoreOriginal(Path.GetDirectoryName(pathToCryptoFile), "bin");
 			}
 			// Falls back to the configured algorithm when the file has no metadata or the stored
 			// name gives no algorithm.

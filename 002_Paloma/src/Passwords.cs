@@ -74,7 +74,7 @@ namespace Paloma
 					}
 					else
 					{
-						path = Application.ExecutablePath;
+						path = Path.GetDirectoryName(Application.ExecutablePath);
 					}
 					rev.DatabasePath = path;
 				}
@@ -310,7 +310,7 @@ namespace Paloma
 			{
 				// A null result from LoadFromCrypto means the file could not be decrypted. In that
 				// case the stored password is kept as it was, and it is replaced only after a
-				// successful decrypt.
+				// successful decrypt and load.
 				string uncrypted = EncryptFiler.LoadFromCrypto(DatabaseFile.FullName, password);
 				if(uncrypted == null)
 				{
@@ -321,7 +321,7 @@ namespace Paloma
 				{
 					// fill with the new text
 					ok = this.FillTreeView(tv, uncrypted);
-					this._dbpassword = password;
+					if (ok) this._dbpassword = password;
 				}
 			}
 			else
@@ -358,7 +358,7 @@ namespace Paloma
 				{
 					// fill with the new text
 					ok = this.FillListView(lv, crypted);
-					this._dbpassword = password;
+					if (ok) this._dbpassword = password;
 				}
 			}
 			else
@@ -429,7 +429,7 @@ namespace Paloma
 		/// <returns>True if the file was saved successfully.</returns>
 		internal bool Save(TreeView tv, string password, IStreamAlgorithm algo)
 		{
-			bool ret = true;
+			bool ret = false;
 			if (password == null)
 			{
 				this._message = "Unknown password";
@@ -1036,7 +1036,7 @@ namespace Paloma
 						child.ImageIndex = 1;
 						child.SelectedImageIndex = 1;
 						treeNode.Nodes.Add(child);
-						tn = treeNode.Nodes[y];
+						tn = child;
 					}
 					this.AddTreeNode(xn, tn);
 				}

@@ -278,15 +278,16 @@ namespace Paloma.Forms
             if (autorun)
             {
                 string ExeName = Application.ExecutablePath;
-                // The Run value is the product name, and its data is the executable path followed
-                // by the "quiet" argument. Nothing is written if the executable file is not found.
-                if (System.IO.File.Exists(ExeName)) k.SetValue(Application.ProductName, ExeName + " quiet");
+                // The Run value is the product name, and its data is the quoted executable path
+                // followed by the "quiet" argument. Nothing is written if the executable file is not found.
+                if (System.IO.File.Exists(ExeName)) k.SetValue(Application.ProductName, "\"" + ExeName + "\" quiet");
             }
             else
             {
                 // DeleteValue throws when the value is absent, hence the check.
                 if (k.GetValue(Application.ProductName) != null) k.DeleteValue(Application.ProductName);
             }
+            k.Close();
         }
 
         private void btnAddFavorite_Click(object sender, EventArgs e)
