@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.IO;
 using System.Reflection;
 using System.Runtime.Serialization;
@@ -62,6 +63,22 @@ namespace Tests
 					s.Save();
 				}
 			}
+		}
+
+		[Fact]
+		public void SettingsAtTheirDefaultSurviveTheFirstSave()
+		{
+			Settings s = Settings.Default;
+			// The first start has no user.config: every setting is at its default when the new
+			// database's UseRemDrive is saved. Mono's provider knows where the file is.
+			BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+			object provider = typeof(LocalFileSettingsProvider).GetField("impl", flags).GetValue(s.Providers["LocalFileSettingsProvider"]);
+			File.Delete(((ExeConfigurationFileMap)provider.GetType().GetField("exeMapCurrent", flags).GetValue(provider)).LocalUserConfigFilename);
+			s.Reload();
+			s.UseRemDrive = false;
+			s.Save();
+			s.Reload();
+			Assert.Equal("Twofish", s.EncryptionMethod);
 		}
 
 		[Fact]
