@@ -69,11 +69,7 @@ namespace Paloma
 			}
 		}
 
-		/// <summary>
-		/// The doubled letter in the name is part of the public surface, so renaming it changes
-		/// every caller.
-		/// </summary>
-		internal SupportedStreamAlgorithms PassworddAlgorithm
+		internal SupportedStreamAlgorithms PasswordAlgorithm
 		{
 			get
 			{

@@ -39,7 +39,7 @@ namespace Paloma.Forms
 				info.PasswordType = this.radRemovable.Checked ? PasswordType.REMOVABLE_DRIVE : PasswordType.STRING;
 				info.PasswordString = this.txtPassword.Text;
 				info.PasswordRemovableDrivePath = this.txtFolder.Text;
-				info.PassworddAlgorithm = (SupportedStreamAlgorithms)Enum.Parse(typeof(SupportedStreamAlgorithms), this.cboAlgorithm.SelectedItem.ToString());
+				info.PasswordAlgorithm = (SupportedStreamAlgorithms)Enum.Parse(typeof(SupportedStreamAlgorithms), this.cboAlgorithm.SelectedItem.ToString());
 				info.FillWithSampleData = this.chkSampleData.Checked;
 				return info;
 			}

@@ -231,7 +231,7 @@ namespace Paloma.Forms
 			this.Db.FavoritePasswords.Passwords.Clear();
 			this.treeView.Nodes.Clear();
 			string xml = Path.Combine(Passwords.DatabasePath, Path.GetFileNameWithoutExtension(Settings.Default.DatabaseName) + ".xml");
-			if (!Passwords.SaveNewXmlDB(xml) || !this.Db.EncryptDB(xml, password, StreamAlgorithmFactory.Create(info.PassworddAlgorithm))
+			if (!Passwords.SaveNewXmlDB(xml) || !this.Db.EncryptDB(xml, password, StreamAlgorithmFactory.Create(info.PasswordAlgorithm))
 				|| !this.Db.Load(this.treeView, password))
 			{
 				this.ShowError("Cannot create the password database in " + Passwords.DatabasePath + ". " + this.Db.Message);
