@@ -59,8 +59,8 @@ namespace Paloma
 		{
 			get
 			{
-				RegistryOptions rev = new RegistryOptions();
-				string path = rev.DatabasePath;
+				RegistryOptions reg = new RegistryOptions();
+				string path = reg.DatabasePath;
 				// The literal "Default" is replaced by a resolved folder, and that folder is
 				// written back to the registry, so later reads return the stored path without
 				// resolving it again.
@@ -76,7 +76,7 @@ namespace Paloma
 					{
 						path = Path.GetDirectoryName(Application.ExecutablePath);
 					}
-					rev.DatabasePath = path;
+					reg.DatabasePath = path;
 				}
 				return path;
 			}
@@ -348,8 +348,8 @@ namespace Paloma
 			this._passwordsCount = 0;
 			if (Exists)
 			{
-                string crypted = EncryptFiler.LoadFromCrypto(DatabaseFile.FullName, password);
-				if (crypted == null)
+                string uncrypted = EncryptFiler.LoadFromCrypto(DatabaseFile.FullName, password);
+				if (uncrypted == null)
 				{
 					ok = false;
 					this._message = EncryptFiler.ErrorMessage;
@@ -357,7 +357,7 @@ namespace Paloma
 				else
 				{
 					// fill with the new text
-					ok = this.FillListView(lv, crypted);
+					ok = this.FillListView(lv, uncrypted);
 					if (ok) this._dbpassword = password;
 				}
 			}
@@ -846,9 +846,9 @@ namespace Paloma
 				lv.BeginUpdate();
 				lv.UseWaitCursor = true;
 				bool mask = Paloma.Properties.Settings.Default.MaskPasswords;
-				XmlDocument SessXml = new XmlDocument();
-				SessXml.LoadXml(loadedXml);
-				List<PasswordFields> list = Passwords.ReadPasswordItems(SessXml);
+				XmlDocument doc = new XmlDocument();
+				doc.LoadXml(loadedXml);
+				List<PasswordFields> list = Passwords.ReadPasswordItems(doc);
 				foreach (PasswordFields pf in list)
 				{
 					lv.Items.Add(Passwords.ToListViewItem(pf, mask));
@@ -911,12 +911,12 @@ namespace Paloma
 			{
 				tv.BeginUpdate();
 				tv.UseWaitCursor = true;
-				XmlDocument SessXml = new XmlDocument();
-				SessXml.LoadXml(loadedXml);
+				XmlDocument doc = new XmlDocument();
+				doc.LoadXml(loadedXml);
 				tv.Nodes.Clear();
 				TreeNode parent = new TreeNode("Paloma");
 				tv.Nodes.Add(parent);
-				this.AddTreeNode(SessXml.DocumentElement, parent);
+				this.AddTreeNode(doc.DocumentElement, parent);
 			}
 			catch (System.Xml.XmlException)
 			{

@@ -45,18 +45,18 @@ namespace Paloma
 
 			try
 			{
-				bool usageTips	= false;
+				bool quiet	= false;
 				if(args.Length > 0)
 				{
 					// The flag passed to the form is set to true only when the first argument is
 					// exactly "quiet".
 					if(args[0] == "quiet")
 					{
-						usageTips = true;
+						quiet = true;
 					}
 				}
 
-				SingleInstanceApplication app = new SingleInstanceApplication(new Paloma.Forms.PalomaMainForm(usageTips));
+				SingleInstanceApplication app = new SingleInstanceApplication(new Paloma.Forms.PalomaMainForm(quiet));
 				app.Run(args);
 			}
 			catch(ObjectDisposedException)
@@ -113,10 +113,10 @@ namespace Paloma
 				try
 				{
 					string strHostName			= System.Net.Dns.GetHostName();
-					System.Net.IPHostEntry ipdd	= System.Net.Dns.GetHostEntry(strHostName);
+					System.Net.IPHostEntry hostEntry	= System.Net.Dns.GetHostEntry(strHostName);
 
 					// Use foreach to enumerate the AddressList array.
-					foreach (System.Net.IPAddress ipaddress in ipdd.AddressList)
+					foreach (System.Net.IPAddress ipaddress in hostEntry.AddressList)
 					{
 						// Each address is followed by " - ", so the result ends with a trailing
 						// separator.

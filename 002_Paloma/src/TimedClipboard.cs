@@ -49,15 +49,15 @@ namespace Paloma
         /// </summary>
         public static TimedClipboard CreateTimedClipboard(int milliSecs)
         {
-            if (s==null)
+            if (instance==null)
             {
-                s=new TimedClipboard(milliSecs);
+                instance=new TimedClipboard(milliSecs);
             }
             else
             {
-                s.ResetClipboard(null, null);
+                instance.ResetClipboard(null, null);
             }
-            return s;
+            return instance;
         }
         #endregion
 
@@ -80,7 +80,7 @@ namespace Paloma
         #endregion
 
         #region Private Members
-        private static TimedClipboard s;
+        private static TimedClipboard instance;
         private Timer ticker;
         private int delay;
         #endregion

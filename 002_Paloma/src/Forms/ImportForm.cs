@@ -489,16 +489,16 @@ namespace Paloma.Forms
 			int title = GetOrderValue(PasswordColumns.GetColumn(0));
 			int name = GetOrderValue(PasswordColumns.GetColumn(1));
 			int pass = GetOrderValue(PasswordColumns.GetColumn(2));
-			int notes = GetOrderValue(PasswordColumns.GetColumn(3));
+			int time = GetOrderValue(PasswordColumns.GetColumn(3));
 			int url = GetOrderValue(PasswordColumns.GetColumn(4));
-			int time = GetOrderValue(PasswordColumns.GetColumn(5));
+			int notes = GetOrderValue(PasswordColumns.GetColumn(5));
 			int [] orderedFields = new int[6];
 			orderedFields[0] = title;
 			orderedFields[1] = name;
 			orderedFields[2] = pass;
-			orderedFields[3] = notes;
+			orderedFields[3] = time;
 			orderedFields[4] = url;
-			orderedFields[5] = time;
+			orderedFields[5] = notes;
 			return orderedFields;
 		}
 		private int GetOrderValue(string colId)

@@ -258,7 +258,7 @@ namespace Paloma.Forms
             }
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btnRestore_Click(object sender, EventArgs e)
         {
             if (MessageBox.Show(this, "Are you sure you want to restore original settings?", "Paloma",
                 MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question) == DialogResult.Yes)
@@ -315,13 +315,13 @@ namespace Paloma.Forms
         private System.Windows.Forms.TabPage tabPreferences;
         private System.Windows.Forms.CheckBox chkAutorun;
         private System.Windows.Forms.CheckBox chkSystemLayout;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button btnRestore;
         private System.Windows.Forms.CheckBox chkRemDrive;
         private System.Windows.Forms.CheckBox chkBetaWarning;
         private System.Windows.Forms.Button btnResetToolbar;
         private System.Windows.Forms.CheckBox chkPasswordsMasked;
         private System.Windows.Forms.CheckBox chkTray;
-        private System.Windows.Forms.TabPage tabEncryption;
+        private System.Windows.Forms.TabPage tabClipboard;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.TextBox txtClipboardSecs;
         private System.Windows.Forms.CheckBox chkEnableTimedClipboard;
@@ -385,9 +385,9 @@ namespace Paloma.Forms
             this.btnAddFavorite = new System.Windows.Forms.Button();
             this.lstFavorites = new System.Windows.Forms.ListBox();
             this.tabPreferences = new System.Windows.Forms.TabPage();
-            this.button1 = new System.Windows.Forms.Button();
+            this.btnRestore = new System.Windows.Forms.Button();
             this.btnResetToolbar = new System.Windows.Forms.Button();
-            this.tabEncryption = new System.Windows.Forms.TabPage();
+            this.tabClipboard = new System.Windows.Forms.TabPage();
             this.label2 = new System.Windows.Forms.Label();
             this.tabPath = new System.Windows.Forms.TabPage();
             this.label1 = new System.Windows.Forms.Label();
@@ -395,7 +395,7 @@ namespace Paloma.Forms
             this.tabControl = new System.Windows.Forms.TabControl();
             this.tabFavorites.SuspendLayout();
             this.tabPreferences.SuspendLayout();
-            this.tabEncryption.SuspendLayout();
+            this.tabClipboard.SuspendLayout();
             this.tabPath.SuspendLayout();
             this.tabControl.SuspendLayout();
             this.SuspendLayout();
@@ -641,7 +641,7 @@ namespace Paloma.Forms
             // 
             this.tabPreferences.Controls.Add(this.chkAutorun);
             this.tabPreferences.Controls.Add(this.chkSystemLayout);
-            this.tabPreferences.Controls.Add(this.button1);
+            this.tabPreferences.Controls.Add(this.btnRestore);
             this.tabPreferences.Controls.Add(this.chkRemDrive);
             this.tabPreferences.Controls.Add(this.chkBetaWarning);
             this.tabPreferences.Controls.Add(this.btnResetToolbar);
@@ -656,15 +656,15 @@ namespace Paloma.Forms
             this.tabPreferences.Text = "Preferences";
             this.tabPreferences.UseVisualStyleBackColor = true;
             // 
-            // button1
+            // btnRestore
             // 
-            this.button1.Location = new System.Drawing.Point(204, 118);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(137, 23);
-            this.button1.TabIndex = 5;
-            this.button1.Text = "Restore original settings";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.btnRestore.Location = new System.Drawing.Point(204, 118);
+            this.btnRestore.Name = "btnRestore";
+            this.btnRestore.Size = new System.Drawing.Size(137, 23);
+            this.btnRestore.TabIndex = 5;
+            this.btnRestore.Text = "Restore original settings";
+            this.btnRestore.UseVisualStyleBackColor = true;
+            this.btnRestore.Click += new System.EventHandler(this.btnRestore_Click);
             // 
             // btnResetToolbar
             // 
@@ -676,19 +676,19 @@ namespace Paloma.Forms
             this.btnResetToolbar.UseVisualStyleBackColor = true;
             this.btnResetToolbar.Click += new System.EventHandler(this.btnResetToolbar_Click);
             // 
-            // tabEncryption
+            // tabClipboard
             // 
-            this.tabEncryption.Controls.Add(this.label2);
-            this.tabEncryption.Controls.Add(this.txtClipboardSecs);
-            this.tabEncryption.Controls.Add(this.chkEnableTimedClipboard);
-            this.tabEncryption.Controls.Add(this.chkClearClipboard);
-            this.tabEncryption.ImageIndex = 1;
-            this.tabEncryption.Location = new System.Drawing.Point(4, 23);
-            this.tabEncryption.Name = "tabEncryption";
-            this.tabEncryption.Size = new System.Drawing.Size(356, 188);
-            this.tabEncryption.TabIndex = 2;
-            this.tabEncryption.Text = "Clipboard";
-            this.tabEncryption.UseVisualStyleBackColor = true;
+            this.tabClipboard.Controls.Add(this.label2);
+            this.tabClipboard.Controls.Add(this.txtClipboardSecs);
+            this.tabClipboard.Controls.Add(this.chkEnableTimedClipboard);
+            this.tabClipboard.Controls.Add(this.chkClearClipboard);
+            this.tabClipboard.ImageIndex = 1;
+            this.tabClipboard.Location = new System.Drawing.Point(4, 23);
+            this.tabClipboard.Name = "tabClipboard";
+            this.tabClipboard.Size = new System.Drawing.Size(356, 188);
+            this.tabClipboard.TabIndex = 2;
+            this.tabClipboard.Text = "Clipboard";
+            this.tabClipboard.UseVisualStyleBackColor = true;
             // 
             // label2
             // 
@@ -736,7 +736,7 @@ namespace Paloma.Forms
             // tabControl
             // 
             this.tabControl.Controls.Add(this.tabPath);
-            this.tabControl.Controls.Add(this.tabEncryption);
+            this.tabControl.Controls.Add(this.tabClipboard);
             this.tabControl.Controls.Add(this.tabPreferences);
             this.tabControl.Controls.Add(this.tabFavorites);
             this.tabControl.ImageList = this.imageList;
@@ -769,8 +769,8 @@ namespace Paloma.Forms
             this.tabFavorites.ResumeLayout(false);
             this.tabPreferences.ResumeLayout(false);
             this.tabPreferences.PerformLayout();
-            this.tabEncryption.ResumeLayout(false);
-            this.tabEncryption.PerformLayout();
+            this.tabClipboard.ResumeLayout(false);
+            this.tabClipboard.PerformLayout();
             this.tabPath.ResumeLayout(false);
             this.tabPath.PerformLayout();
             this.tabControl.ResumeLayout(false);
