@@ -45,7 +45,7 @@ namespace Paloma
 				// as icon 3, so the stored value and the returned value can differ.
 				if(this._iconId < 0)
 				{
-					return 3;
+					return IconPack.ICON_DOCUMENT;
 				}
 
 				return this._iconId;

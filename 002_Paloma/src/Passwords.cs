@@ -987,8 +987,8 @@ namespace Paloma
 					string name = xn.Attributes[0].Value;
 					TreeNode child = new TreeNode(name);
 					child.Name = name;
-					child.ImageIndex = 1;
-					child.SelectedImageIndex = 1;
+					child.ImageIndex = IconPack.ICON_FOLDER_CLOSED;
+					child.SelectedImageIndex = IconPack.ICON_FOLDER_CLOSED;
 					treeNode.Nodes.Add(child);
 					// The node just added is fetched back by its position y, which works because
 					// children are appended in order to a node that started empty.
@@ -1011,9 +1011,9 @@ namespace Paloma
 				}
 				else
 				{
-					treeNode.ImageIndex = 3;
+					treeNode.ImageIndex = IconPack.ICON_DOCUMENT;
 				}
-				treeNode.SelectedImageIndex = 0;
+				treeNode.SelectedImageIndex = IconPack.ICON_SELECT;
 				ItemPassword tmpItemPass = new ItemPassword(pf);
 				treeNode.Tag = tmpItemPass;
 			}
@@ -1033,8 +1033,8 @@ namespace Paloma
 					else
 					{
 						TreeNode child = new TreeNode(xn.Attributes[0].Value);
-						child.ImageIndex = 1;
-						child.SelectedImageIndex = 1;
+						child.ImageIndex = IconPack.ICON_FOLDER_CLOSED;
+						child.SelectedImageIndex = IconPack.ICON_FOLDER_CLOSED;
 						treeNode.Nodes.Add(child);
 						tn = child;
 					}

@@ -208,7 +208,7 @@ namespace Paloma
         {
             // Image indices 1 and 2 are the closed and opened folder icons, so leaves showing a
             // folder image (empty groups) are not counted as passwords.
-            if (node.ImageIndex != 2 && node.ImageIndex != 1)
+            if (node.ImageIndex != IconPack.ICON_FOLDER_OPENED && node.ImageIndex != IconPack.ICON_FOLDER_CLOSED)
             {
                 counter++;
             }
