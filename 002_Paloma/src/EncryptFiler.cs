@@ -121,7 +121,6 @@ namespace Paloma
 			// Decrypt encrypted version
 			string decrypted = null;
 
-			IStreamAlgorithm algo = method;
 			string unencryptedTarget = GetFilePath(encryptedPath, false);
 			try {
 				// Any leftover ".xml" next to the encrypted file is removed before decrypting,
@@ -129,7 +128,7 @@ namespace Paloma
 				if (File.Exists(unencryptedTarget))
 					File.Delete(unencryptedTarget);
 
-				StreamCrypter sc = new StreamCrypter(algo);
+				StreamCrypter sc = new StreamCrypter(method);
 				sc.GenerateKeys(password);
 				byte[] receivedBytes = sc.MemoryEncryptDecrypt(encryptedPath, false, cbp);
 
@@ -249,8 +248,7 @@ namespace Paloma
 
 		private static char[] ToCharArray(byte[] receivedBytes)
 		{
-			char[] chars = new char[Config.ENCODING.GetCharCount(receivedBytes)];
-			chars = Config.ENCODING.GetChars(receivedBytes);
+			char[] chars = Config.ENCODING.GetChars(receivedBytes);
 
 			// A first char above 256 is treated as a leading marker (such as a byte order mark)
 			// and dropped, so the string can start with the XML declaration that IsXML checks for.
@@ -258,7 +256,6 @@ namespace Paloma
 				int newSize = chars.Length - 1;
 				char[] newChar = new char[newSize];
 				Array.Copy(chars, 1, newChar, 0, newSize);
-				chars = new char[newSize];
 				chars = newChar;
 			}
 			return chars;

@@ -358,21 +358,21 @@ namespace Paloma
 			// order: id, username, password, date, url, note
 			// 0, 1, 2, 3, 4, 5
 			if(order[0] >= 0)
-				tId = fields[(int)order[0]];
+				tId = fields[order[0]];
 			else
 				tId = "Imported Password";
 			// order must hold at least six entries, and any non-negative index must be below 6 or
 			// indexing fields throws.
 			if(order[1] >= 0)
-				tUsername = fields[(int)order[1]];
+				tUsername = fields[order[1]];
 			if(order[2] >= 0)
-				tPassword = fields[(int)order[2]];
+				tPassword = fields[order[2]];
 			if(order[3] >= 0)
-				tDate = fields[(int)order[3]];
+				tDate = fields[order[3]];
 			if(order[4] >= 0)
-				tUrl = fields[(int)order[4]];
+				tUrl = fields[order[4]];
 			if(order[5] >= 0)
-				tNote = fields[(int)order[5]];
+				tNote = fields[order[5]];
 			
 			// The icon is not imported, so it reads back as the default icon 3.
 			return new PasswordFields(tId, tUsername, tPassword, tUrl,  tNote, tDate);
@@ -419,7 +419,7 @@ namespace Paloma
 					xml.WriteStartAttribute("icon", null);
 						// The raw id is written, so -1 survives a save and load and keeps meaning
 						// "use the default icon".
-						xml.WriteValue((int)_iconId);
+						xml.WriteValue(_iconId);
 					xml.WriteEndAttribute();
 					
 					// Null note and url are omitted entirely, which FromXml reads back as null; an

@@ -1014,8 +1014,7 @@ namespace Paloma
 					treeNode.ImageIndex = IconPack.ICON_DOCUMENT;
 				}
 				treeNode.SelectedImageIndex = IconPack.ICON_SELECT;
-				ItemPassword tmpItemPass = new ItemPassword(pf);
-				treeNode.Tag = tmpItemPass;
+				treeNode.Tag = new ItemPassword(pf);
 			}
 			else if (xmlNode.Name == "paloma")
 			{
