@@ -70,7 +70,7 @@ namespace Paloma
         public static readonly Encoding ENCODING = System.Text.Encoding.UTF8;
 
         /// <summary>
-        /// The LLApplication instance to use
+        /// The LiteSettings instance to use
         /// </summary>
         static LiteSettings GarreZaApplication
         {
@@ -101,9 +101,9 @@ namespace Paloma
         }
 
         /// <summary>
-        /// Creates application LLRTs
+        /// Creates the application's LiveRoutine
         /// </summary>
-        /// <returns>The LLRTs</returns>
+        /// <returns>The LiveRoutine</returns>
         public static LiveRoutine LiveRoutines
         {
             get
